@@ -353,7 +353,7 @@ public static class Example
         highscore.Mainscore.SetActive(false);
         highscore.MenuIcons = new List<GameObject> { scores.Menuicon };
 
-        cam = Thing("Main Camera", 3, 1);
+        cam = new GameObject("Main Camera");
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(3, 1, -10);
         cam.AddComponent<Camera>().orthographicSize = 5;
