@@ -225,13 +225,13 @@ namespace UnityEngine
             {
                 rb.transform.position = rb.transform.position + (Vector3)(rb.velocity * Time.deltaTime);
             }
-            foreach (MonoBehaviour c in live.Where(c => c))
+            foreach (MonoBehaviour c in live)
             {
                 Call(c, "Update");
             }
             foreach (Routine r in routines.ToList())
             {
-                if (routines.Contains(r) && r.owner && r.ready())
+                if (r.owner && r.ready())
                 {
                     routines.Remove(r);
                     Resume(r);
@@ -452,7 +452,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
-        public float aspect = 16f / 9;
+        const float aspect = 16f / 9;
 
         public static Camera main
         {
