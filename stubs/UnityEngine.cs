@@ -397,6 +397,7 @@ namespace UnityEngine
     {
     }
 
+    /// <summary>host: a contact that the host reports, with what the object touched.</summary>
     public class Collision2D
     {
         public GameObject gameObject;
@@ -428,6 +429,7 @@ namespace UnityEngine
     {
         public float length;
 
+        /// <summary>host: a blank clip of that length.</summary>
         public AudioClip(float length)
         {
             this.length = length;
