@@ -152,8 +152,9 @@ public static class Example
         {
             GameObject food = new GameObject(line == "beer" ? "Beer" : "Bread");
             food.tag = food.name;
-            food.AddComponent<BoxCollider2D>().isTrigger = true;
-            player.SendMessage("OnTriggerEnter2D", food.GetComponent<BoxCollider2D>());
+            BoxCollider2D trigger = food.AddComponent<BoxCollider2D>();
+            trigger.isTrigger = true;
+            player.SendMessage("OnTriggerEnter2D", trigger);
         }
         else if (line == "pass")
         {

@@ -211,7 +211,8 @@ namespace UnityEngine
         public static void Frame()
         {
             frames++;
-            List<MonoBehaviour> live = objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(c => c.enabled).ToList();
+            List<Component> components = objects.Where(o => o.activeSelf).SelectMany(o => o.components).ToList();
+            List<MonoBehaviour> live = components.OfType<MonoBehaviour>().Where(c => c.enabled).ToList();
             foreach (MonoBehaviour c in live.Where(c => !c.started))
             {
                 c.started = true;
@@ -221,7 +222,7 @@ namespace UnityEngine
             {
                 Call(c, "FixedUpdate");
             }
-            foreach (Rigidbody2D rb in objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<Rigidbody2D>().ToList())
+            foreach (Rigidbody2D rb in components.OfType<Rigidbody2D>())
             {
                 rb.transform.position = rb.transform.position + (Vector3)(rb.velocity * Time.deltaTime);
             }
