@@ -360,7 +360,8 @@ public static class Example
         cam.AddComponent<Camera>().orthographicSize = 5;
         CameraMovement follow = cam.AddComponent<CameraMovement>();
         follow.target = player.transform;
-        follow.offsetx = -3;
+        follow.offsetx = 0;
+        follow.offsety = -1;
         follow.goal = 8;
         follow.speed = 0.01f;
         follow.speed2 = 0.01f;

@@ -34,7 +34,7 @@ public class CameraMovement : MonoBehaviour
     void Update()
     {
         
-        if(Mathf.RoundToInt(lisättäväy) != offsety && Starta && PM.death == false && stop2 == true)
+        if(Mathf.RoundToInt(lisättäväy) != offsety && Starta && PM.death == false && stop2 == false)
         {
             lisättäväy = lisättäväy - speed2 * Time.deltaTime * 40;
         }
@@ -49,7 +49,7 @@ public class CameraMovement : MonoBehaviour
         {
             lisättävä = lisättävä + speed2 * Time.deltaTime * 40;
         }
-        else if (Mathf.RoundToInt(lisättävä) != Mathf.RoundToInt(kokox))
+        else if (Mathf.RoundToInt(lisättävä) == Mathf.RoundToInt(kokox))
         {
             stop = true;
         }

@@ -172,6 +172,10 @@ public class JobTests : Session
         Assert.Equal(("5.00", "3.00"), (this["zoom"], this["camx"]));
         Run("space", "wait 60");
         Assert.True(Number("zoom") > 5.3 && Number("camx") < 0.5);
+        // The offsets grow until they round to the scene's: 3 ahead of the player, 1 below it.
+        Run("wait 500");
+        Assert.Equal(2.5, Number("camx"), 1);
+        Assert.Equal(0.5, GameObject.Find("Main Camera").transform.position.y, 1);
         Run("hit", "wait 1");
         (string, string) view = (this["zoom"], this["camx"]);
         Run("wait 30");
