@@ -51,16 +51,15 @@ public class TouchManager : MonoBehaviour
 
     private void Touch()
     {
-        // GetMouseButton is true on every frame the button is held, so each such frame starts
-        // another WaitWindows.
-        if ((Input.touchCount > 0 && reset)  || Input.GetMouseButton(0))
+        // Only the frame a press begins starts a wait, so a held press acts once.
+        if ((Input.touchCount > 0 && reset)  || Input.GetMouseButtonDown(0))
         {
-            if (Application.platform == RuntimePlatform.IPhonePlayer && Input.touchCount > 0)
+            if (Application.platform == RuntimePlatform.IPhonePlayer && Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
             {
                 touchpos = Input.touches[0].position;
                 StartCoroutine("WaitMobile");
             }
-            else if (Input.GetMouseButton(0))
+            else if (Input.GetMouseButtonDown(0))
             {
                 touchpos = Input.mousePosition;
                 coroutine = WaitWindows();
@@ -95,10 +94,12 @@ public class TouchManager : MonoBehaviour
     {
         yield return new WaitForSeconds(0.1f);
         float distance;
-        distance = Vector2.Distance(touchpos, Input.touches[0].position);
+        // A finger lifted before the wait ends counts as a tap.
+        Vector2 endpos = Input.touchCount > 0 ? Input.touches[0].position : touchpos;
+        distance = Vector2.Distance(touchpos, endpos);
         if (distance > Screen.dpi / 15)
         {
-            Swipe(touchpos, Input.touches[0].position);
+            Swipe(touchpos, endpos);
         }
         else
         {

@@ -54,6 +54,14 @@ public class JobTests : Session
         Assert.Equal(("12.00", "Backflip"), (this["vy"], this["anim"]));
         Run("land", "drag down");
         Assert.Equal(("0.00", "Check,Backflip"), (this["vy"], this["anim"]));
+        // A held button acts once, not again on every frame it is held.
+        Input.mouse = true;
+        Run("wait 7");
+        Assert.Equal("12.00", this["vy"]);
+        Run("land", "wait 10");
+        Input.mouse = false;
+        Run("wait 8");
+        Assert.Equal("0.00", this["vy"]);
     }
 
     [Fact]
