@@ -29,11 +29,11 @@ public class BirdManager : MonoBehaviour
             // Each channel is 0 or 1, giving one of eight fully saturated colours.
             GetComponent<SpriteRenderer>().color = new Color(Random.Range(0, 2), Random.Range(0, 2), Random.Range(0, 2), 1);
         }
-        else if (värirand > 0 && värirand < 499)
+        else if (värirand >= 0 && värirand < 499)
         {
             GetComponent<SpriteRenderer>().color = new Color(0f, 0f, 0f, 1f);
         }
-        else if (värirand > 499 && värirand < 999)
+        else if (värirand >= 499 && värirand < 999)
         {
             GetComponent<SpriteRenderer>().color = new Color(0.34f, 0.34f, 0.34f, 1f);
         }

@@ -47,7 +47,7 @@ public class HighscoreManager : MonoBehaviour
             }
         }
         // Restart needs death and LM.lir; a touch counts as well as Space.
-        if (Input.GetKeyDown(KeyCode.Space) && PM.death == true && LM.lir == true || Input.touchCount>0 && PM.death == true && LM.lir == true)
+        if (Input.GetKeyDown(KeyCode.Space) && PM.death == true && LM.lir == true || Input.touchCount>0 && Input.GetTouch(0).phase == TouchPhase.Began && PM.death == true && LM.lir == true)
         {
             StartCoroutine("Fade");
         }
