@@ -97,8 +97,6 @@ public class DrunkManager : MonoBehaviour
     }
     public float NewTime(float VanhaTime, int UusiKerroin)
     {
-        float blab = 0;
-        float blob = blab = Mathf.Sin(10 * Mathf.Sin(VanhaTime * 2)/UusiKerroin * 2);
-        return blob;
+        return Mathf.Sin(10 * Mathf.Sin(VanhaTime * 2)/UusiKerroin * 2);
     }
 }

@@ -68,8 +68,6 @@ public class MainBoxManager : MonoBehaviour
     /// </summary>
     public float getspeed(int score)
     {
-        float s;
-        s = (Mathf.Pow(score, 2) / 50) + starterspeed;
-        return s;
+        return (Mathf.Pow(score, 2) / 50) + starterspeed;
     }
 }
