@@ -55,8 +55,8 @@ public class LevelManagement : MonoBehaviour
     public bool lir, debug;
     public GameObject normpalanen;
     public float Hight;
-    private int lastfir;
-    private int lastdir, lastkir;
+    private int lastpart;
+    private int lastdir, lastfirsttype;
     private void Awake()
     {
         // Caps the frame rate at 60. Awake runs before any Start.
@@ -158,9 +158,9 @@ public class LevelManagement : MonoBehaviour
     private void NewObstacleV2()
     {
         bool up = false;
-        // a is the x step to this call's own piece: 6 normally, 12 after a piece tagged "10" or
-        // "10Beer". nextpart raises that piece by 4 after an "Up" piece.
-        int a = 6;
+        // step is the x distance to this call's own piece: 6 normally, 12 after a piece tagged "10"
+        // or "10Beer". nextpart raises that piece by 4 after an "Up" piece.
+        int step = 6;
         int nextpart = 0;
         int hightstart = 0;
         if(!debug)
@@ -168,7 +168,7 @@ public class LevelManagement : MonoBehaviour
             if (obstaclesInScene[obstaclesInScene.Count - 1].tag == "10" || obstaclesInScene[obstaclesInScene.Count - 1].tag == "10Beer")
             {
                 nextpart = 0;
-                a = 12;
+                step = 12;
             }
             if (obstaclesInScene[obstaclesInScene.Count - 1].tag == "Up")
             {
@@ -186,15 +186,15 @@ public class LevelManagement : MonoBehaviour
             lastdir = direction;
 
             // Decides how a gap pending from the previous call is closed. 0 gives a plain gap end,
-            // 1 a crane over the gap, and 2 a gap end 3 further on and 2 lower. lastkir starts at
-            // 0, so the first value is 1 or 2.
+            // 1 a crane over the gap, and 2 a gap end 3 further on and 2 lower. lastfirsttype starts
+            // at 0, so the first value is 1 or 2.
             int firsttype = Random.Range(0, 3);
 
-            while (firsttype == lastkir)
+            while (firsttype == lastfirsttype)
             {
                 firsttype = Random.Range(0, 3);
             }
-            lastkir = firsttype;
+            lastfirsttype = firsttype;
             
 
             int gap2nextpart = 0;
@@ -296,15 +296,15 @@ public class LevelManagement : MonoBehaviour
             // ends.
             if(direction == 1)
             {
-                int A = Random.Range(0, Palaset.Count);
-                while(A == lastfir)
+                int part = Random.Range(0, Palaset.Count);
+                while(part == lastpart)
                 {
-                    A = Random.Range(0, Palaset.Count);
+                    part = Random.Range(0, Palaset.Count);
                 }
-                lastfir = A;
+                lastpart = part;
 
-                GameObject next = Palaset[A];
-                GameObject a3 = Instantiate(next, new Vector2(obstaclesInScene[obstaclesInScene.Count - 1].transform.position.x + a, obstaclesInScene[obstaclesInScene.Count - 1].transform.position.y + nextpart), transform.rotation);
+                GameObject next = Palaset[part];
+                GameObject a3 = Instantiate(next, new Vector2(obstaclesInScene[obstaclesInScene.Count - 1].transform.position.x + step, obstaclesInScene[obstaclesInScene.Count - 1].transform.position.y + nextpart), transform.rotation);
                 obstaclesInScene.Add(a3);
                 ObstacleHight[obstaclesInScene.Count - 1] = Mathf.RoundToInt(a3.transform.position.y);
                 BackgroundTarget[obstaclesInScene.Count - 1] = Mathf.RoundToInt(a3.transform.position.y);
@@ -313,10 +313,10 @@ public class LevelManagement : MonoBehaviour
             else if (direction == 0)
             {
 
-                int A = Random.Range(0, GapStart.Count);
-                GameObject next = GapStart[A];
+                int part = Random.Range(0, GapStart.Count);
+                GameObject next = GapStart[part];
 
-                GameObject a3 = Instantiate(next, new Vector2(obstaclesInScene[obstaclesInScene.Count - 1].transform.position.x + a, obstaclesInScene[obstaclesInScene.Count - 1].transform.position.y + nextpart), transform.rotation);
+                GameObject a3 = Instantiate(next, new Vector2(obstaclesInScene[obstaclesInScene.Count - 1].transform.position.x + step, obstaclesInScene[obstaclesInScene.Count - 1].transform.position.y + nextpart), transform.rotation);
                 obstaclesInScene.Add(a3);
                 ObstacleHight[obstaclesInScene.Count - 1] = Mathf.RoundToInt(a3.transform.position.y);
                 BackgroundTarget[obstaclesInScene.Count - 1] = Mathf.RoundToInt(a3.transform.position.y);
@@ -343,7 +343,7 @@ public class LevelManagement : MonoBehaviour
                     next = UpStart[loc];
                 }
 
-                GameObject a3 = Instantiate(next, new Vector2(obstaclesInScene[obstaclesInScene.Count - 1].transform.position.x + a, obstaclesInScene[obstaclesInScene.Count - 1].transform.position.y + nextpart), transform.rotation);
+                GameObject a3 = Instantiate(next, new Vector2(obstaclesInScene[obstaclesInScene.Count - 1].transform.position.x + step, obstaclesInScene[obstaclesInScene.Count - 1].transform.position.y + nextpart), transform.rotation);
                 obstaclesInScene.Add(a3);
                 ObstacleHight[obstaclesInScene.Count - 1] = Mathf.RoundToInt(a3.transform.position.y);
                 // The background target sits 3 above the rise start.
@@ -372,7 +372,7 @@ public class LevelManagement : MonoBehaviour
         {
             // Debug mode only chains normpalanen, using the same step rules.
             GameObject next = normpalanen;
-            GameObject a3 = Instantiate(next, new Vector2(obstaclesInScene[obstaclesInScene.Count - 1].transform.position.x + a, obstaclesInScene[obstaclesInScene.Count - 1].transform.position.y + nextpart), transform.rotation);
+            GameObject a3 = Instantiate(next, new Vector2(obstaclesInScene[obstaclesInScene.Count - 1].transform.position.x + step, obstaclesInScene[obstaclesInScene.Count - 1].transform.position.y + nextpart), transform.rotation);
             obstaclesInScene.Add(a3);
             ObstacleHight[obstaclesInScene.Count - 1] = Mathf.RoundToInt(a3.transform.position.y);
             BackgroundTarget[obstaclesInScene.Count - 1] = Mathf.RoundToInt(a3.transform.position.y);
