@@ -13,9 +13,9 @@ public class DrunkManager : MonoBehaviour
     int Känni;
     int lastKänni;
     float time;
-    float passedtime;
+    float starttime;
 
-    bool fir =true;
+    bool firstframe =true;
     float muutettavaKulma = 360;
     int multiplier = 10;
     // Start is called before the first frame update
@@ -35,13 +35,13 @@ public class DrunkManager : MonoBehaviour
         if (twirlbool == true)
         {
             // The timer start is captured once, the first frame twirl turns on.
-            if (fir == true)
+            if (firstframe == true)
             {
-                passedtime = Time.time;
-                fir = false;
+                starttime = Time.time;
+                firstframe = false;
             }
             
-            time = Time.time - passedtime;
+            time = Time.time - starttime;
 
         }
         if (Känni > 0)

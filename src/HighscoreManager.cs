@@ -22,7 +22,7 @@ public class HighscoreManager : MonoBehaviour
     public Animator FadeAnim;
     public Image Black;
 
-    bool pir = false;
+    bool uiswitched = false;
 
     void Start()
     {
@@ -57,10 +57,10 @@ public class HighscoreManager : MonoBehaviour
             Mainscore.SetActive(false);
         }
 
-        // pir makes the game-start UI switch happen only once per scene load.
-        if (starter.Starta == true && PM.death == false&& pir == false)
+        // uiswitched makes the game-start UI switch happen only once per scene load.
+        if (starter.Starta == true && PM.death == false&& uiswitched == false)
         {  
-            pir = true;
+            uiswitched = true;
             Mainscore.SetActive(true);
             Settings.SetActive(false);
             Exit.SetActive(false);

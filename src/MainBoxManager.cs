@@ -16,15 +16,15 @@ public class MainBoxManager : MonoBehaviour
     private bool Starta;
     private Starter starter;
     public float maxspeed;
-    private bool dir;
+    private bool startspeedset;
     void Start()
     {
         starter = GameObject.Find("Starter").GetComponent<Starter>();
         Movement = GameObject.Find("Player").GetComponent<PlayerMovement>();
         LevelManager = GameObject.Find("Levelmanager").GetComponent<LevelManagement>();
         Starta = starter.Starta;
-        // The speed set in the inspector becomes the start speed. dir makes it apply once, when
-        // Starta first turns true.
+        // The speed set in the inspector becomes the start speed. startspeedset makes it apply
+        // once, when Starta first turns true.
         starterspeed = Boxspeed;
         Boxspeed = 0;
     }
@@ -37,9 +37,9 @@ public class MainBoxManager : MonoBehaviour
         {
             Boxspeed = 0;
         }
-        else if(dir == false)
+        else if(startspeedset == false)
         {
-            dir = true;
+            startspeedset = true;
             Boxspeed = starterspeed;
         }
 
