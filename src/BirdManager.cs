@@ -9,10 +9,10 @@ public class BirdManager : MonoBehaviour
     Animator anim;
     bool Go;
 
-    Vector2 angle;
+    Vector2 escapepoint;
     public float speed;
     LevelManagement LM;
-    bool triggeri = false;
+    bool removed = false;
 
     Vector2 target;
     Vector2 lastpos;
@@ -56,7 +56,7 @@ public class BirdManager : MonoBehaviour
             // After death the bird keeps the player's last live position as target.
             target = lastpos;
         }
-        if(triggeri==false && LM.death == false)
+        if(removed==false && LM.death == false)
         {
             // Fires once the bird is less than distance ahead of the player in x.
             if (transform.position.x - target.x < distance && Go == false)
@@ -67,27 +67,27 @@ public class BirdManager : MonoBehaviour
                 int rand = Random.Range(0, 2);
                 if (rand == 0)
                 {
-                    angle = new Vector2(transform.position.x - 100, transform.position.y + 100);
+                    escapepoint = new Vector2(transform.position.x - 100, transform.position.y + 100);
                 }
                 else if (rand == 1)
                 {
-                    angle = new Vector2(transform.position.x + 100, transform.position.y + 100);
+                    escapepoint = new Vector2(transform.position.x + 100, transform.position.y + 100);
                     GetComponent<SpriteRenderer>().flipX = true;
                 }
             }
         }
         
-        if (Go == true && triggeri == false)
+        if (Go == true && removed == false)
         {
             anim.SetBool("FlyStart", true);
 
             // speed is a per-frame step, so the flight rate depends on frame rate.
-            transform.position = Vector2.MoveTowards(transform.position, angle, speed);
+            transform.position = Vector2.MoveTowards(transform.position, escapepoint, speed);
         }
-        // Despawns once 8 units above the target; triggeri stops any further updates.
-        if (transform.position.y > target.y + 8 && triggeri == false)
+        // Despawns once 8 units above the target; removed stops any further updates.
+        if (transform.position.y > target.y + 8 && removed == false)
         {
-            triggeri = true;
+            removed = true;
             Destroy(this.gameObject);
 
         }
