@@ -37,7 +37,7 @@ public class TouchManager : MonoBehaviour
         startTouch = swipedelta = Vector2.zero;
     }
 
-    private void SwipeUp()
+    private void Tap()
     {
         PM.Jump();
         Reset();
@@ -86,7 +86,7 @@ public class TouchManager : MonoBehaviour
         }
         else
         {
-            SwipeUp();
+            Tap();
         }
     }
 
